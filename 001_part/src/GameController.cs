@@ -1,0 +1,653 @@
+using System;
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+/// <summary>
+/// Runs one play session: lane fire input, pause menu and manual, score and best-score notices, the
+/// machine-gun notice and background music.
+/// </summary>
+public class GameController : MonoBehaviour
+{
+ 
+    public AudioSource as_bgMusic;
+ 
+    public AudioSource as_bgSpecialItem;
+ 
+    public AudioSource as_bgGameOver;
+ 
+    [DllImport("__Internal")]
+    private static extern void goToTopScreen();
+ 
+    public GameController()
+    {
+    }
+ 
+    public float WaitTimeBeforEndGame
+    {
+        get
+        {
+            return this.m_fWaitTimeBeforEndGame;
+        }
+        set
+        {
+            this.m_fWaitTimeBeforEndGame = value;
+        }
+    }
+ 
+    public bool IsGameOver
+    {
+        get
+        {
+            return this.m_isGameOver;
+        }
+        set
+        {
+            this.m_isGameOver = value;
+        }
+    }
+ 
+    /// <summary>
+    /// Finds the controller on first use and caches it. Unity's == null is also true for a
+    /// destroyed object, so after a scene reload the lookup runs again. This returns null if no
+    /// GameController is in the scene.
+    /// </summary>
+    public static GameController ShareInstance
+    {
+        get
+        {
+            bool flag = GameController.m_instance == null;
+            if (flag)
+            {
+                GameController.m_instance = (UnityEngine.Object.FindObjectOfType(typeof(GameController)) as GameController);
+            }
+            return GameController.m_instance;
+        }
+    }
+ 
+    public int Score
+    {
+        get
+        {
+            return this.m_iScore;
+        }
+        set
+        {
+            this.m_iScore = value;
+        }
+    }
+ 
+    public bool IsSound
+    {
+        get
+        {
+            return this.m_isSound;
+        }
+        set
+        {
+            this.m_isSound = value;
+        }
+    }
+ 
+    private void Awake()
+    {
+        // Only the iPhone player reads touches; every other platform, including the editor, reads
+        // the mouse.
+        bool flag = Application.platform == RuntimePlatform.IPhonePlayer;
+        if (flag)
+        {
+            this.m_isTouchDevice = true;
+        }
+        else
+        {
+            this.m_isTouchDevice = false;
+        }
+        // This is only a default; Start overwrites it from kSceneManager.isSoundOn.
+        this.m_isSound = true;
+    }
+ 
+    private void Start()
+    {
+        this.FlashSpecialLight.SetActive(false);
+        this.m_lbBestScore.enabled = false;
+        this.m_lbPickedSpecial.enabled = false;
+
+        // Gun, ManagerZombie and StickManBehavior must be in the scene, because OnGUI and Update
+        // use these references without null checks.
+        this.m_sriptGun = Gun.ShareInstane;
+        this.m_scriptManagerZombie = ManagerZombie.ShareInstance;
+        this.m_scriptStickManBehavior = StickManBehavior.ShareInstance;
+        this.m_iScore = 0;
+        this.m_isGameOver = false;
+        this.m_iButtonWidth = 148;
+        this.m_iButtonHeight = 105;
+        this.m_CanShot = true;
+        this.m_isPause = false;
+        this.m_isShowManual = false;
+        this.updateInterval = 0f;
+        this.updateIntervalSpecialFLash = 0f;
+        this.updateIntervalSpecialText = 0f;
+        this.m_fTimeShot = 0f;
+        this.m_isShooting = false;
+
+        // The layout is authored for 720x1280. On a 540x960 screen ratio_x is 0.75, so the score
+        // font is Round(35 * 0.75) = 26.
+        this.ratio_x = (float)Screen.width / 720f;
+        this.ratio_y = (float)Screen.height / 1280f;
+        Debug.Log(this.ratio_x.ToString(), this);
+        Debug.Log(this.ratio_y.ToString(), this);
+        this.m_lblScore.fontSize = (int)Mathf.Round(35f * this.ratio_x);
+        this.m_lbBestScore.fontSize = (int)Mathf.Round(50f * this.ratio_x);
+        this.m_lbPickedSpecial.fontSize = (int)Mathf.Round(50f * this.ratio_x);
+        this.mlblNumOfBullet.fontSize = (int)Mathf.Round(40f * this.ratio_x);
+
+        kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+        bool isSoundOn = kSceneManager.isSoundOn;
+        // ResetGame reads m_isSound and not its string argument, so m_isSound must be set before
+        // the call.
+        if (isSoundOn)
+        {
+            this.m_isSound = true;
+            this.ResetGame("true");
+        }
+        else
+        {
+            this.m_isSound = false;
+            this.ResetGame("false");
+        }
+    }
+
+    private void Update()
+    {
+        bool isGameOver = this.m_isGameOver;
+        if (!isGameOver)
+        {
+            // The shot latch reopens only when the finger or button is released, so the normal gun
+            // fires once per press. Release also stops the machine-gun loop.
+            bool isTouchDevice = this.m_isTouchDevice;
+            if (isTouchDevice)
+            {
+                // Only the first touch counts; other fingers are ignored.
+                bool flag = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended;
+                if (flag)
+                {
+                    this.m_CanShot = true;
+                    this.m_sriptGun.StopSound();
+                }
+                // A new touch or click closes the manual, which returns to the pause box.
+                bool flag2 = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && this.m_isShowManual;
+                if (flag2)
+                {
+                    this.m_isShowManual = false;
+                }
+            }
+            else
+            {
+                bool mouseButtonUp = Input.GetMouseButtonUp(0);
+                if (mouseButtonUp)
+                {
+                    this.m_CanShot = true;
+                    this.m_sriptGun.StopSound();
+                }
+                bool flag3 = Input.GetMouseButtonDown(0) && this.m_isShowManual;
+                if (flag3)
+                {
+                    this.m_isShowManual = false;
+                }
+            }
+            // Clears the machine-gun cooldown after 0.15 s, so a held lane button fires about 6 to
+            // 7 times per second. While paused, deltaTime is 0 and the cooldown waits.
+            bool isShooting = this.m_isShooting;
+            if (isShooting)
+            {
+                this.m_fTimeShot += Time.deltaTime;
+                bool flag4 = (double)this.m_fTimeShot > 0.15;
+                if (flag4)
+                {
+                    this.m_isShooting = false;
+                }
+            }
+            // Hides the best-score label after 3 s. isShowBestScore stays true, so the notice
+            // appears at most once per run.
+            bool isShowBestScore = this.isShowBestScore;
+            if (isShowBestScore)
+            {
+                this.updateInterval += Time.deltaTime;
+                bool flag5 = this.updateInterval > 3f;
+                if (flag5)
+                {
+                    this.m_lbBestScore.enabled = false;
+                    this.updateInterval = 0f;
+                }
+            }
+            bool isShowSpecialText = this.isShowSpecialText;
+            if (isShowSpecialText)
+            {
+                this.updateIntervalSpecialText += Time.deltaTime;
+                bool flag6 = this.updateIntervalSpecialText > 3f;
+                if (flag6)
+                {
+                    this.m_lbPickedSpecial.enabled = false;
+                    this.updateIntervalSpecialText = 0f;
+                }
+                // The machine-gun notice is re-armed only after the power-up has ended, so the
+                // next pickup shows it again.
+                bool flag7 = !this.m_sriptGun.IsMachineGun;
+                if (flag7)
+                {
+                    this.isShowSpecialText = false;
+                }
+            }
+            // The flash light stays on for 0.5 s after a pickup.
+            bool isShowSplash = this.isShowSplash;
+            if (isShowSplash)
+            {
+                this.updateIntervalSpecialFLash += Time.deltaTime;
+                bool flag8 = this.updateIntervalSpecialFLash > 0.5f;
+                if (flag8)
+                {
+                    this.FlashSpecialLight.SetActive(false);
+                    this.isShowSplash = false;
+                    this.updateIntervalSpecialFLash = 0f;
+                }
+            }
+        }
+    }
+ 
+    private void OnGUI()
+    {
+        // The pause button is drawn in every state, so pressing it again while paused only stops
+        // the music again. Time.timeScale 0 freezes every deltaTime timer, including the
+        // machine-gun countdown.
+        bool flag = GUI.Button(new Rect(10f, 120f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButPause);
+        if (flag)
+        {
+            this.m_isPause = true;
+            this.PlaySound(-1);
+            Time.timeScale = 0f;
+        }
+        bool isPause = this.m_isPause;
+        if (isPause)
+        {
+            bool isShowManual = this.m_isShowManual;
+            if (isShowManual)
+            {
+                this.ShowManual();
+            }
+            else
+            {
+                // Button sizes scale by ratio_x on both axes so they stay square. Vertical offsets
+                // scale by ratio_y.
+                GUI.Box(new Rect((float)(Screen.width / 2) - 261f * this.ratio_x, (float)(Screen.height / 2) - 152f * this.ratio_y, 522f * this.ratio_x, 303f * this.ratio_x), string.Empty, this.styleBoxReload);
+                bool flag2 = GUI.Button(new Rect((float)(Screen.width / 2) - 216f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButManual);
+                if (flag2)
+                {
+                    // Stays paused; the manual replaces the pause box until the next touch or
+                    // click.
+                    Time.timeScale = 0f;
+                    this.m_isShowManual = true;
+                    this.ShowManual();
+                }
+                bool flag3 = GUI.Button(new Rect((float)(Screen.width / 2) - 32f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButResume);
+                if (flag3)
+                {
+                    // Resuming restarts the background music through code 1.
+                    Time.timeScale = 1f;
+                    this.PlaySound(1);
+                    this.m_isPause = false;
+                }
+                bool flag4 = GUI.Button(new Rect((float)(Screen.width / 2) + 142f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButTop);
+                if (flag4)
+                {
+                    // Marks the game as over first, so Update and Gun stop handling input and
+                    // timers before the scene changes.
+                    this.m_isGameOver = true;
+                    this.PlaySound(-1);
+                    kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+                    kSceneManager.ChangeTopScene();
+                }
+            }
+        }
+        else
+        {
+            // RepeatButton reports true on every OnGUI pass while held. The lane number passed to
+            // FindZombieGetHit is 1 left, 2 front, 3 right.
+            bool flag5 = GUI.RepeatButton(new Rect(55f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButLeft);
+            if (flag5)
+            {
+                // Machine-gun shots use no bullets and play no stick-man animation. They are
+                // limited only by the 0.15 s cooldown.
+                bool isMachineGun = this.m_sriptGun.IsMachineGun;
+                if (isMachineGun)
+                {
+                    Debug.Log("use machine gun");
+                    bool flag6 = !this.m_isShooting;
+                    if (flag6)
+                    {
+                        Debug.Log("shooting : " + this.m_fTimeShot);
+                        this.m_sriptGun.Fire();
+                        this.m_scriptManagerZombie.FindZombieGetHit(1);
+                        this.m_isShooting = true;
+                        this.m_fTimeShot = 0f;
+                    }
+                }
+                else
+                {
+                    bool canShot = this.m_CanShot;
+                    if (canShot)
+                    {
+                        // The latch is closed before firing so one press fires one shot, however
+                        // long the button is held.
+                        this.m_CanShot = false;
+                        this.m_sriptGun.Fire();
+
+                        // Fire has already decremented the count, so this index is the bullet just
+                        // spent. With 30 shots left it hides element 29. When empty, Fire leaves
+                        // the count at 0 and element 0 is hidden again. m_textureBullet needs at
+                        // least 30 entries.
+                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
+                        // An empty click only plays the out-of-bullets sound and hits nothing.
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
+                        if (flag7)
+                        {
+                            this.m_scriptManagerZombie.FindZombieGetHit(1);
+                            this.m_scriptStickManBehavior.SetAnimation(1);
+                        }
+                    }
+                }
+            }
+            bool flag8 = GUI.RepeatButton(new Rect((float)(Screen.width / 2) - (float)this.m_iButtonWidth * this.ratio_x / 2f, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButFront);
+            if (flag8)
+            {
+                bool isMachineGun2 = this.m_sriptGun.IsMachineGun;
+                if (isMachineGun2)
+                {
+                    Debug.Log("use machine gun");
+                    bool flag9 = !this.m_isShooting;
+                    if (flag9)
+                    {
+                        Debug.Log("shooting : " + this.m_fTimeShot);
+                        this.m_sriptGun.Fire();
+                        this.m_scriptManagerZombie.FindZombieGetHit(2);
+                        this.m_isShooting = true;
+                        this.m_fTimeShot = 0f;
+                    }
+                }
+                else
+                {
+                    bool canShot = this.m_CanShot;
+                    if (canShot)
+                    {
+                        this.m_CanShot = false;
+                        this.m_sriptGun.Fire();
+
+                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
+                        if (flag7)
+                        {
+                            this.m_scriptManagerZombie.FindZombieGetHit(2);
+                            this.m_scriptStickManBehavior.SetAnimation(1);
+                        }
+                    }
+                }
+            }
+            bool flag10 = GUI.RepeatButton(new Rect((float)Screen.width - (float)this.m_iButtonWidth * this.ratio_x - 55f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButRight);
+            if (flag10)
+            {
+                bool isMachineGun3 = this.m_sriptGun.IsMachineGun;
+                if (isMachineGun3)
+                {
+                    Debug.Log("use machine gun");
+                    bool flag11 = !this.m_isShooting;
+                    if (flag11)
+                    {
+                        Debug.Log("shooting : " + this.m_fTimeShot);
+                        this.m_sriptGun.Fire();
+                        this.m_scriptManagerZombie.FindZombieGetHit(3);
+                        this.m_isShooting = true;
+                        this.m_fTimeShot = 0f;
+                    }
+                }
+                else
+                {
+                    bool canShot = this.m_CanShot;
+                    if (canShot)
+                    {
+                        this.m_CanShot = false;
+                        this.m_sriptGun.Fire();
+
+                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
+                        if (flag7)
+                        {
+                            this.m_scriptManagerZombie.FindZombieGetHit(3);
+                            this.m_scriptStickManBehavior.SetAnimation(1);
+                        }
+                    }
+                }
+            }
+            bool flag12 = GUI.Button(new Rect((float)Screen.width - 171f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 156f * this.ratio_y, 116f * this.ratio_x, 116f * this.ratio_x), string.Empty, this.styleButReload);
+            if (flag12)
+            {
+                // The refill is always to 30, whatever remained, and then the first 30 bullet
+                // icons are shown again.
+                this.m_sriptGun.ReloadBullet();
+
+                for (int i = 0; i < this.m_sriptGun.NumOfBullet; i ++){
+                    this.m_textureBullet[i].SetActive(true);
+                }
+            }
+            this.m_lblScore.text = "Score : " + this.m_iScore;
+            // PlayerPrefs.GetInt gives 0 for a missing key. With no stored best, the flag is set
+            // without enabling the label, so no best-score notice shows in that run.
+            bool flag13 = PlayerPrefs.GetInt("score") <= 0;
+            if (flag13)
+            {
+                this.isShowBestScore = true;
+            }
+            // Shows the notice once, the first time the score passes the stored best.
+            bool flag14 = PlayerPrefs.GetInt("score") < this.m_iScore && !this.isShowBestScore;
+            if (flag14)
+            {
+                this.isShowBestScore = true;
+                this.m_lbBestScore.enabled = true;
+            }
+            this.mlblNumOfBullet.text = string.Empty + this.m_sriptGun.NumOfBullet;
+            // Starts the pickup notice and flash once per machine-gun period. Update clears
+            // isShowSpecialText when the power-up ends.
+            bool isMachineGun4 = this.m_sriptGun.IsMachineGun;
+            if (isMachineGun4)
+            {
+                bool flag15 = !this.isShowSpecialText;
+                if (flag15)
+                {
+                    this.isShowSpecialText = true;
+                    this.isShowSplash = true;
+                    this.m_lbPickedSpecial.enabled = true;
+                    this.FlashSpecialLight.SetActive(true);
+                }
+            }
+        }
+    }
+
+    private void ShowManual()
+    {
+        // Screens taller than 960 px use imageManualTexIP5, and all others use imageManualTex.
+        // Both are stretched to the full screen.
+        bool flag = (float)Screen.height > 960f;
+        if (flag)
+        {
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.imageManualTexIP5);
+        }
+        else
+        {
+            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.imageManualTex);
+        }
+    }
+
+    public void SetSound(string isSound)
+    {
+        Debug.Log("Set Sound" + isSound);
+        // The match is exact and case-sensitive; any other string, including null, turns sound
+        // off.
+        bool flag = isSound == "true";
+        if (flag)
+        {
+            this.m_isSound = true;
+        }
+        else
+        {
+            this.m_isSound = false;
+        }
+    }
+ 
+    public void ResetGame(string isSound)
+    {
+        Debug.Log("reset game");
+        // Restores normal time in case the game was left paused.
+        Time.timeScale = 1f;
+        this.m_isGameOver = false;
+        bool isSound2 = this.m_isSound;
+        if (isSound2)
+        {
+            this.PlaySound(1);
+        }
+    }
+ 
+    public void GameOver()
+    {
+        Debug.Log("GameOver " + Time.deltaTime);
+        Application.LoadLevel(0);
+        this.m_isGameOver = true;
+        this.PlaySound(-1);
+        kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+        kSceneManager.ChangeResultScene(this.m_iScore);
+    }
+
+    /// <summary>
+    /// Code -1 stops all music and 2 switches to the special-item music. Code 3 starts the
+    /// game-over music only if it is not already playing, so repeated calls don't restart it. Any
+    /// other code, such as 1, plays the background music. When sound is off nothing happens, not
+    /// even stops.
+    /// </summary>
+    public void PlaySound(int iType)
+    {
+        bool isSound = this.m_isSound;
+        if (isSound)
+        {
+            switch (iType)
+            {
+                case -1:
+ 
+                    this.as_bgMusic.Stop();
+                    this.as_bgSpecialItem.Stop();
+                    this.as_bgGameOver.Stop();
+                    break;
+                case 2:
+ 
+                    this.as_bgSpecialItem.Play();
+                    this.as_bgMusic.Stop();
+                    break;
+                case 3:
+                    bool flag = !this.as_bgGameOver.isPlaying;
+                    if (flag)
+                    {
+                        this.as_bgMusic.Stop();
+                        this.as_bgSpecialItem.Stop();
+                        this.as_bgGameOver.Play();
+                    }
+                    break;
+                default:
+ 
+                    this.as_bgSpecialItem.Stop();
+                    this.as_bgMusic.Play();
+                    break;
+            }
+        }
+    }
+ 
+    private float m_fWaitTimeBeforEndGame;
+
+    public GameObject m_goMuzzleFlash;
+ 
+    private Gun m_sriptGun;
+ 
+    private ManagerZombie m_scriptManagerZombie;
+ 
+    private StickManBehavior m_scriptStickManBehavior;
+ 
+    private static GameController m_instance = null;
+ 
+    private bool m_isTouchDevice;
+ 
+    private bool m_isGameOver;
+ 
+    public GUIText m_lblScore;
+
+    public GUIText mlblNumOfBullet;
+ 
+    public GUIText m_lbBestScore;
+
+    public GUIText m_lbPickedSpecial;
+ 
+    private float updateInterval;
+ 
+    private float updateIntervalSpecialText;
+ 
+    private float updateIntervalSpecialFLash;
+
+    public GameObject FlashSpecialLight;
+ 
+    private bool isShowBestScore;
+ 
+    private bool isShowSpecialText;
+ 
+    private bool isShowSplash;
+
+    public GameObject[] m_textureBullet;
+ 
+    private int m_iScore;
+ 
+    private int m_iButtonWidth;
+ 
+    private int m_iButtonHeight;
+ 
+    private bool m_CanShot;
+ 
+    private float m_fTimeShot;
+ 
+    private bool m_isShooting;
+ 
+    private bool m_isSound;
+
+    public GUIStyle styleButPause;
+
+    public GUIStyle styleButResume;
+
+    public GUIStyle styleButTop;
+
+    public GUIStyle styleButManual;
+
+    public GUIStyle styleButBack;
+
+    public GUIStyle styleButLeft;
+
+    public GUIStyle styleButRight;
+
+    public GUIStyle styleButFront;
+
+    public GUIStyle styleButReload;
+
+    public GUIStyle styleBoxReload;
+
+    public Texture imageManualTex;
+
+    public Texture imageManualTexIP5;
+ 
+    private bool m_isPause;
+ 
+    private bool m_isShowManual;
+ 
+    private float ratio_x;
+
+    private float ratio_y;
+}
