@@ -338,6 +338,9 @@ public class GameController : MonoBehaviour
                         // The latch is closed before firing so one press fires one shot, however
                         // long the button is held.
                         this.m_CanShot = false;
+                        // Counted before Fire spends a bullet, so only an empty click plays the
+                        // out-of-bullets sound and hits nothing.
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         this.m_sriptGun.Fire();
 
                         // Fire has already decremented the count, so this index is the bullet just
@@ -345,8 +348,6 @@ public class GameController : MonoBehaviour
                         // the count at 0 and element 0 is hidden again. m_textureBullet needs at
                         // least 30 entries.
                         this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        // An empty click only plays the out-of-bullets sound and hits nothing.
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         if (flag7)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(1);
@@ -378,10 +379,10 @@ public class GameController : MonoBehaviour
                     if (canShot)
                     {
                         this.m_CanShot = false;
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         this.m_sriptGun.Fire();
 
                         this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         if (flag7)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(2);
@@ -413,10 +414,10 @@ public class GameController : MonoBehaviour
                     if (canShot)
                     {
                         this.m_CanShot = false;
+                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         this.m_sriptGun.Fire();
 
                         this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
                         if (flag7)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(3);
