@@ -73,50 +73,46 @@ public static class Scenes
 		managerZombie.m_goPlayer = player;
 		managerZombie.as_bgGetSpecialItem = Sound("GetSpecialItem");
 
-		GameObject normal = Player.Prefab("ZombieNormal");
-		Animation animation = normal.AddComponent<Animation>();
-		ZombieNormal zombieNormal = normal.AddComponent<ZombieNormal>();
-		zombieNormal.KindOfZombie = 1;
-		zombieNormal.goStickMan = player;
-		zombieNormal.m_acWalk = Clip(animation, "walk", 1f);
-		zombieNormal.m_acHit = Clip(animation, "hit", 0.5f);
-		zombieNormal.m_acDie = Clip(animation, "die", 1f);
-		zombieNormal.m_acBite = Clip(animation, "bite", 1f);
-		managerZombie.m_goZombieNormal = normal;
+		Animation animation;
+		ZombieNormal normal = Prefab<ZombieNormal>("ZombieNormal", 1, player, out animation);
+		normal.m_acWalk = Clip(animation, "walk", 1f);
+		normal.m_acHit = Clip(animation, "hit", 0.5f);
+		normal.m_acDie = Clip(animation, "die", 1f);
+		normal.m_acBite = Clip(animation, "bite", 1f);
+		managerZombie.m_goZombieNormal = normal.gameObject;
 
-		GameObject smallAndFast = Player.Prefab("ZombieSmallAndFast");
-		animation = smallAndFast.AddComponent<Animation>();
-		ZombieSmallAndFast zombieSmallAndFast = smallAndFast.AddComponent<ZombieSmallAndFast>();
-		zombieSmallAndFast.KindOfZombie = 2;
-		zombieSmallAndFast.goStickMan = player;
-		zombieSmallAndFast.m_acWalk = Clip(animation, "walk", 0.8f);
-		zombieSmallAndFast.m_acHit = Clip(animation, "hit", 0.4f);
-		zombieSmallAndFast.m_acDie = Clip(animation, "die", 0.8f);
-		zombieSmallAndFast.m_acBite = Clip(animation, "bite", 0.8f);
-		managerZombie.m_goZombieSmallAndFast = smallAndFast;
+		ZombieSmallAndFast smallAndFast = Prefab<ZombieSmallAndFast>("ZombieSmallAndFast", 2, player, out animation);
+		smallAndFast.m_acWalk = Clip(animation, "walk", 0.8f);
+		smallAndFast.m_acHit = Clip(animation, "hit", 0.4f);
+		smallAndFast.m_acDie = Clip(animation, "die", 0.8f);
+		smallAndFast.m_acBite = Clip(animation, "bite", 0.8f);
+		managerZombie.m_goZombieSmallAndFast = smallAndFast.gameObject;
 
-		GameObject bigAndSlow = Player.Prefab("ZombieBigAndSlow");
-		animation = bigAndSlow.AddComponent<Animation>();
-		ZombieBigAndSlow zombieBigAndSlow = bigAndSlow.AddComponent<ZombieBigAndSlow>();
-		zombieBigAndSlow.KindOfZombie = 3;
-		zombieBigAndSlow.goStickMan = player;
-		zombieBigAndSlow.m_acWalk = Clip(animation, "walk", 1.2f);
-		zombieBigAndSlow.m_acHit1 = Clip(animation, "hit1", 0.5f);
-		zombieBigAndSlow.m_acHit2 = Clip(animation, "hit2", 0.5f);
-		zombieBigAndSlow.m_acDie = Clip(animation, "die", 1.5f);
-		zombieBigAndSlow.m_acBite = Clip(animation, "bite", 1.2f);
-		managerZombie.m_goZombieBigAndSlow = bigAndSlow;
+		ZombieBigAndSlow bigAndSlow = Prefab<ZombieBigAndSlow>("ZombieBigAndSlow", 3, player, out animation);
+		bigAndSlow.m_acWalk = Clip(animation, "walk", 1.2f);
+		bigAndSlow.m_acHit1 = Clip(animation, "hit1", 0.5f);
+		bigAndSlow.m_acHit2 = Clip(animation, "hit2", 0.5f);
+		bigAndSlow.m_acDie = Clip(animation, "die", 1.5f);
+		bigAndSlow.m_acBite = Clip(animation, "bite", 1.2f);
+		managerZombie.m_goZombieBigAndSlow = bigAndSlow.gameObject;
 
-		GameObject specialItem = Player.Prefab("SpecialItem");
-		Zombie item = specialItem.AddComponent<Zombie>();
-		item.KindOfZombie = 5;
-		item.goStickMan = player;
-		managerZombie.m_goSpecialItem = specialItem;
+		managerZombie.m_goSpecialItem = Prefab<Zombie>("SpecialItem", 5, player, out animation).gameObject;
 
 		GameObject camera = new GameObject("Main Camera");
 		camera.transform.position = new Vector3(0f, 10f, -115f);
 		camera.AddComponent<MainCamera>()._mainCamera = camera.AddComponent<Camera>();
 		new GameObject("Cube").AddComponent<CubeAniamtion>();
+	}
+
+	// A zombie prefab: an asset with its Animation and its script of the given kind.
+	private static T Prefab<T>(string name, int kind, GameObject player, out Animation animation) where T : Zombie
+	{
+		GameObject prefab = Player.Prefab(name);
+		animation = prefab.AddComponent<Animation>();
+		T zombie = prefab.AddComponent<T>();
+		zombie.KindOfZombie = kind;
+		zombie.goStickMan = player;
+		return zombie;
 	}
 
 	private static AnimationClip Clip(Animation animation, string name, float length)
