@@ -19,10 +19,7 @@ public static class Program
 			width = int.Parse(size[0]);
 			height = int.Parse(size[1]);
 		}
-		Player.SetScreen(width, height);
-		Player.SetPlatform(RuntimePlatform.Android);
-		Scenes.Register();
-		Player.LoadLevel(0);
+		Start(width, height);
 
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -37,24 +34,13 @@ public static class Program
 					Player.Wait(Number(words[1]));
 					break;
 				case "tap":
-					Player.Press(Number(words[1]), Number(words[2]));
-					Player.Step();
-					Player.Release();
-					Player.Step();
-					Player.Step();
+					Tap(Number(words[1]), Number(words[2]));
 					break;
 				case "hold":
-					Player.Press(Number(words[1]), Number(words[2]));
-					Player.Step();
-					Player.Wait(Number(words[3]));
-					Player.Release();
-					Player.Step();
-					Player.Step();
+					Hold(Number(words[1]), Number(words[2]), Number(words[3]));
 					break;
 				case "key":
-					Player.PressKey(KeyCode.Escape);
-					Player.Step();
-					Player.Step();
+					Key();
 					break;
 				case "show":
 					Console.WriteLine("-- screen --");
@@ -66,6 +52,37 @@ public static class Program
 					break;
 			}
 		}
+	}
+
+	// The screen, the platform, the scenes, then scene 0: the tests start the same way.
+	public static void Start(int width, int height)
+	{
+		Player.SetScreen(width, height);
+		Player.SetPlatform(RuntimePlatform.Android);
+		Scenes.Register();
+		Player.LoadLevel(0);
+	}
+
+	public static void Tap(float x, float y)
+	{
+		Hold(x, y, 0f);
+	}
+
+	public static void Hold(float x, float y, float seconds)
+	{
+		Player.Press(x, y);
+		Player.Step();
+		Player.Wait(seconds);
+		Player.Release();
+		Player.Step();
+		Player.Step();
+	}
+
+	public static void Key()
+	{
+		Player.PressKey(KeyCode.Escape);
+		Player.Step();
+		Player.Step();
 	}
 
 	private static float Number(string word)

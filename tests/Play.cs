@@ -8,23 +8,20 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the game as a player would, on scenes built by the example's code: taps, holds, waits and
-/// keys, then reads the screen, the sounds and the plugin's calls. Coordinates are for 720x1280.
+/// Plays the game as a player would, started, tapped and keyed by the example's own code, then
+/// reads the screen, the sounds and the plugin's calls. Coordinates are for 720x1280.
 /// </summary>
 public static class Play
 {
 	public static readonly (float x, float y) SoundSwitch = (630, 90), PlayButton = (360, 580), ManualButton = (360, 730);
 	public static readonly (float x, float y) Pause = (52, 162), PauseManual = (186, 652), Resume = (370, 652), PauseTop = (544, 652);
-	public static readonly (float x, float y) Reload = (607, 1077), Replay = (360, 660), ResultTop = (360, 820);
+	public static readonly (float x, float y) Reload = (607, 1077), Replay = (360, 660);
 	public static readonly (float x, float y)[] Lanes = { (129, 1207), (360, 1207), (591, 1207) };
 
 	public static void Boot(int width = 720, int height = 1280)
 	{
 		Player.Reset();
-		Player.SetScreen(width, height);
-		Player.SetPlatform(RuntimePlatform.Android);
-		Scenes.Register();
-		Player.LoadLevel(0);
+		Program.Start(width, height);
 		Player.Step();
 	}
 
@@ -36,30 +33,9 @@ public static class Play
 		Tap(PlayButton);
 	}
 
-	public static void Tap((float x, float y) point)
-	{
-		Player.Press(point.x, point.y);
-		Player.Step();
-		Player.Release();
-		Player.Step();
-		Player.Step();
-	}
+	public static void Tap((float x, float y) point) => Program.Tap(point.x, point.y);
 
-	public static void Hold((float x, float y) point, float seconds)
-	{
-		Player.Press(point.x, point.y);
-		Player.Wait(seconds);
-		Player.Release();
-		Player.Step();
-		Player.Step();
-	}
-
-	public static void Key()
-	{
-		Player.PressKey(KeyCode.Escape);
-		Player.Step();
-		Player.Step();
-	}
+	public static void Key() => Program.Key();
 
 	public static List<string> Screen => Player.ReadScreen();
 

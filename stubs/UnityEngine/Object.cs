@@ -195,7 +195,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Player.invokes.Add(new Player.Timed(this, Player.scaledTime + time, methodName));
+            Player.timers.Add(new Player.Timed(this, Player.scaledTime + time, null, methodName));
         }
 
         internal override Component CloneFor(GameObject owner)
@@ -224,7 +224,7 @@ namespace UnityEngine
                 return;
             WaitForSeconds wait = routine.Current as WaitForSeconds;
             double due = wait == null ? Player.scaledTime : Player.scaledTime + wait.seconds;
-            Player.waiting.Add(new Player.Timed(owner, due, this, Player.frame));
+            Player.timers.Add(new Player.Timed(owner, due, this, null));
         }
     }
 

@@ -18,26 +18,19 @@ namespace UnityEngine
             internal readonly string method;
             internal readonly int frame;
 
-            internal Timed(MonoBehaviour owner, double due, Coroutine coroutine, int frame)
+            // Due at the scaled time given, and never in the frame that set it.
+            internal Timed(MonoBehaviour owner, double due, Coroutine coroutine, string method)
             {
                 this.owner = owner;
                 this.due = due;
                 this.coroutine = coroutine;
-                this.frame = frame;
-            }
-
-            internal Timed(MonoBehaviour owner, double due, string method)
-            {
-                this.owner = owner;
-                this.due = due;
                 this.method = method;
-                this.frame = Player.frame;
+                frame = Player.frame;
             }
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Timed> waiting = new List<Timed>();
-        internal static readonly List<Timed> invokes = new List<Timed>();
+        internal static readonly List<Timed> timers = new List<Timed>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         private static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
         private static readonly List<Object> destroying = new List<Object>();
@@ -67,8 +60,7 @@ namespace UnityEngine
             foreach (GameObject go in objects)
                 MarkDestroyed(go);
             objects.Clear();
-            waiting.Clear();
-            invokes.Clear();
+            timers.Clear();
             scenes.Clear();
             levels.Clear();
             destroying.Clear();
@@ -163,8 +155,7 @@ namespace UnityEngine
                 if (Alive(behaviour))
                     Send(behaviour, "Update");
             }
-            RunDue(waiting);
-            RunDue(invokes);
+            RunDue();
             foreach (Animation animation in Behaviours<Animation>().ToList())
                 animation.Advance(delta);
             drawn.Clear();
@@ -260,11 +251,11 @@ namespace UnityEngine
         }
 
         // Coroutines and Invokes whose wait is over; those of a destroyed behaviour stop.
-        private static void RunDue(List<Timed> list)
+        private static void RunDue()
         {
-            foreach (Timed timed in list.Where(t => t.frame < frame && t.due <= scaledTime + 1e-6).ToList())
+            foreach (Timed timed in timers.Where(t => t.frame < frame && t.due <= scaledTime + 1e-6).ToList())
             {
-                list.Remove(timed);
+                timers.Remove(timed);
                 if (timed.owner.destroyed)
                     continue;
                 if (timed.coroutine != null)

@@ -166,8 +166,11 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-            if (File.Exists(file + ".xml") || File.Exists(file + ".txt"))
-                return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(File.Exists(file + ".xml") ? file + ".xml" : file + ".txt") };
+            foreach (string text in new[] { file + ".xml", file + ".txt" })
+            {
+                if (File.Exists(text))
+                    return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(text) };
+            }
             if (File.Exists(file + ".png"))
                 return new Texture(Path.GetFileName(path));
             return null;
