@@ -39,7 +39,7 @@ public class GameTests
 		Assert.True(Play.Shows("Object Bullet30 inactive"));
 		Assert.True(Play.Shows("Object MuzzleFlash active"));
 		Assert.Contains("sound NormalShot: one shot", Play.Since(mark));
-		Assert.True(Play.Shows("Object StickMan active (0,0,-100) playing shot"));
+		Assert.EndsWith("playing shot", Play.Screen.Single(l => l.StartsWith("Object StickMan active (0,0,-100) turned (0,")));
 		Assert.Equal(Math.Atan2(target.x, target.z + 100) * 180 / Math.PI, StickManBehavior.ShareInstance.transform.localEulerAngles.y, 1);
 		Assert.Empty(Play.LaneLists[lane]);
 		Assert.Equal(1, Play.Game.Score);

@@ -295,7 +295,7 @@ namespace UnityEngine
         {
             Vector3 d = worldPosition - position;
             float yaw = MathF.Atan2(d.x, d.z) * 180f / MathF.PI;
-            float pitch = -MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * 180f / MathF.PI;
+            float pitch = 0f - MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * 180f / MathF.PI;
             localEulerAngles = new Vector3(pitch, yaw, 0f);
         }
     }

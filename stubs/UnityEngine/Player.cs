@@ -184,7 +184,9 @@ namespace UnityEngine
             {
                 Animation animation = go.GetComponent<Animation>();
                 string clip = animation != null && animation.clipName != null ? " playing " + animation.clipName : string.Empty;
-                lines.Add("Object " + go.name + (go.activeInHierarchy ? " active " : " inactive ") + go.transform.position + clip);
+                Vector3 angles = go.transform.localEulerAngles;
+                string turned = angles.x != 0f || angles.y != 0f || angles.z != 0f ? " turned " + angles : string.Empty;
+                lines.Add("Object " + go.name + (go.activeInHierarchy ? " active " : " inactive ") + go.transform.position + turned + clip);
             }
             return lines;
         }
