@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -151,14 +152,15 @@ public class GameTests
 		Play.StartGame(sound: true);
 		Play.Tap(Play.Lanes[Play.WaitForZombie()]);
 		int mark = Play.Mark;
-		bool bit = false;
+		HashSet<string> bites = new HashSet<string>();
 		for (int frame = 0; frame < 15 * 60 && !Play.Shows("Label"); frame++)
 		{
 			Player.Step();
-			bit |= Play.Screen.Any(l => l.EndsWith("playing bite"));
+			bites.UnionWith(Play.Screen.Where(l => l.EndsWith("playing bite")).Select(l => l.Substring(l.IndexOf(" turned"))));
 		}
 
-		Assert.True(bit);
+		// One zombie bites, turned to the player once.
+		Assert.Single(bites);
 		Assert.Equal(new[] { "sound BgGameOver: play", "sound BgGameOver: stop" }, Play.Since(mark).Where(l => l.Contains("BgGameOver")));
 		Assert.Contains(Play.Plugin("kAdvManager_SendScore(currentActivity, 1)"), Play.Since(mark));
 		Assert.True(Play.Shows("Label (160,380,400,60) \"1 pt\""));
@@ -216,6 +218,7 @@ public class GameTests
 		Play.Tap(Play.Pause);
 		Play.Tap(Play.PauseTop);
 		Assert.True(Play.Shows("Button (210,520,300,120) \"btn_play\""));
+		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Play.Game == null);
 	}
 

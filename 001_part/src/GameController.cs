@@ -299,8 +299,9 @@ public class GameController : MonoBehaviour
                 if (flag4)
                 {
                     // Marks the game as over first, so Update and Gun stop handling input and
-                    // timers before the scene changes.
+                    // timers before the scene changes. Time runs again for the top screen.
                     this.m_isGameOver = true;
+                    Time.timeScale = 1f;
                     this.PlaySound(-1);
                     kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
                     kSceneManager.ChangeTopScene();

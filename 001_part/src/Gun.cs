@@ -137,7 +137,7 @@ public class Gun : MonoBehaviour
                 bool isPlayingSound_MachineGun = this.m_isPlayingSound_MachineGun;
                 if (isPlayingSound_MachineGun)
                 {
-                    this.PlaySound(2);
+                    this.m_asMachineGun1.Stop();
                     this.m_isPlayingSound_MachineGun = false;
                 }
                 base.StartCoroutine(this.ShowMuzzleFlash());

@@ -84,6 +84,8 @@ public class ManagerZombie : MonoBehaviour {
 	private float m_fTimeExistSpecialItem;
 	private bool m_isFirstTimeAddSpecialItem;
 	private bool m_isExistSpecialItem;
+	//the game is already being ended, so only the first zombie in reach bites
+	private bool m_isCallingEndGame;
 
 	//index of special item
 	private int m_iSpecialItemIndex;
@@ -145,6 +147,7 @@ public class ManagerZombie : MonoBehaviour {
 
 		m_isExistSpecialItem = false;
 		m_isFirstTimeAddSpecialItem = false;
+		m_isCallingEndGame = false;
 
 		m_goNewSpecialItem = null;
 	}
@@ -173,7 +176,7 @@ public class ManagerZombie : MonoBehaviour {
 				if (vDistance.magnitude < (m_fDistanceMinBetweenPlayerAndZombie + 2))
 				{
 					// A coroutine can start here each frame while the zombie stays close, and
-					// FindZombieNearest may start more.
+					// FindZombieNearest may start more; only the first one ends the game.
 					StartCoroutine(CallEndGame(go.GetComponent<Zombie>()));
 				}			
 			}
@@ -599,6 +602,7 @@ public class ManagerZombie : MonoBehaviour {
 					}
 					else
 					{
+						m_iTheNearestZombieAtLeft = i;
 						StartCoroutine(CallEndGame(goCurrentZombie.GetComponent<Zombie>()));
 					}
 				}
@@ -623,12 +627,13 @@ public class ManagerZombie : MonoBehaviour {
 				//khoang cach tu zombie dung gan player nhat den player
 				if(fCurrentZombieDistance < vDistanceTheNearestZombieAndPlayer.magnitude)
 				{
-					if (fCurrentZombieDistance > m_fDistanceMinBetweenPlayerAndZombie + 2)
+					if (fCurrentZombieDistance > m_fDistanceMinBetweenPlayerAndZombie)
 					{	
 						m_iTheNearestZombieAtCenter = i;
 					}
 					else
 					{
+						m_iTheNearestZombieAtCenter = i;
 						StartCoroutine(CallEndGame(goCurrentZombie.GetComponent<Zombie>()));
 					}
 				}
@@ -659,6 +664,7 @@ public class ManagerZombie : MonoBehaviour {
 					}
 					else
 					{
+						m_iTheNearestZombieAtRight = i;
 						StartCoroutine(CallEndGame(goCurrentZombie.GetComponent<Zombie>()));
 					}
 				}
@@ -722,6 +728,9 @@ public class ManagerZombie : MonoBehaviour {
 	IEnumerator CallEndGame(Zombie script)
 	{
 		Debug.Log("-----------------------------------------CallEndGame");
+		if (m_isCallingEndGame)
+			yield break;
+		m_isCallingEndGame = true;
 		script.RunAnimation(3);
 		// Read after RunAnimation(3), which may set this wait time to the bite clip length.
 		float fWaitTime = m_scriptGameController.WaitTimeBeforEndGame;
@@ -729,8 +738,6 @@ public class ManagerZombie : MonoBehaviour {
 		//wait for animation stop
 		yield return new WaitForSeconds(fWaitTime);
 		
-		// Every coroutine started for the same zombie also reaches this line, so game over can be
-		// set and GameOver called more than once.
 		m_scriptGameController.IsGameOver = true;
 		m_scriptGameController.PlaySound(3);
 		yield return new WaitForSeconds(2);

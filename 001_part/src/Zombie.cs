@@ -102,9 +102,9 @@ public class Zombie : MonoBehaviour {
 		arrPointLeft[2] = new Vector3(-5.5f, 4, -100);
 		
 		arrPointRight = new Vector3[3];
-		arrPointLeft[0] = new Vector3(18, 5, -37);
-		arrPointLeft[1] = new Vector3(5.5f, 4, -37);
-		arrPointLeft[2] = new Vector3(5.5f, 4, -100);
+		arrPointRight[0] = new Vector3(18, 5, -37);
+		arrPointRight[1] = new Vector3(5.5f, 4, -37);
+		arrPointRight[2] = new Vector3(5.5f, 4, -100);
 	}
 	
 	// Update is called once per frame
