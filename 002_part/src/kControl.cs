@@ -49,7 +49,7 @@ public class kImage : kControl
 		Rect frame = _frame;
 		frame.x += offset.x;
 		frame.y += offset.y;
-		GUI.DrawTexture (_frame, _texture);
+		GUI.DrawTexture (frame, _texture);
 	}
 
 }
@@ -108,7 +108,7 @@ public class kAnimationImage : kControl
 		frame.x += offset.x;
 		frame.y += offset.y;
 
-		GUI.DrawTexture(_frame, _curTexture);
+		GUI.DrawTexture(frame, _curTexture);
 	}
 }
 
@@ -125,9 +125,12 @@ public class kButton : kControl
 
 	public override void render (Vector2 offset)
 	{
+		Rect frame = _frame;
+		frame.x += offset.x;
+		frame.y += offset.y;
         // An empty GUIStyle drops the default button skin so only the texture shows; the handler
         // runs on the pass where the click is released.
-        if (GUI.Button(_frame, _texture, new GUIStyle()))
+        if (GUI.Button(frame, _texture, new GUIStyle()))
 		{
 			_buttonHandle (this, _actionIndex);
 		}
@@ -180,13 +183,13 @@ public class kSwitchButton : kControl
 		frame.y += offset.y;
         if (_value)
 		{
-            if (GUI.Button(_frame, _textureOn, new GUIStyle()))
+            if (GUI.Button(frame, _textureOn, new GUIStyle()))
 			{
 				_buttonHandle (this, _actionIndex);
 			}
 		}
 		else {
-            if (GUI.Button(_frame, _textureOff, new GUIStyle()))
+            if (GUI.Button(frame, _textureOff, new GUIStyle()))
 			{
 				_buttonHandle (this, _actionIndex);
 			}			
