@@ -29,14 +29,14 @@ public class CubeAniamtion : MonoBehaviour
     {
         if (GUI.Button(new Rect(20f, 200f, 100f, 100f), "end game"))
         {
-            kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+            kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
             // Opens the result scene with the fixed score 123.
-            kSceneManager.ChangeResultScene(123);
+            sceneManager.ChangeResultScene(123);
         }
         if (GUI.Button(new Rect(150f, 200f, 100f, 100f), "top game"))
         {
-            kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
-            kSceneManager.ChangeTopScene();
+            kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+            sceneManager.ChangeTopScene();
         }
     }
  

@@ -22,15 +22,15 @@ public class GameController : MonoBehaviour
     {
     }
  
-    public float WaitTimeBeforEndGame
+    public float WaitTimeBeforeEndGame
     {
         get
         {
-            return this.m_fWaitTimeBeforEndGame;
+            return this.m_fWaitTimeBeforeEndGame;
         }
         set
         {
-            this.m_fWaitTimeBeforEndGame = value;
+            this.m_fWaitTimeBeforeEndGame = value;
         }
     }
  
@@ -113,7 +113,7 @@ public class GameController : MonoBehaviour
 
         // Gun, ManagerZombie and StickManBehavior must be in the scene, because OnGUI and Update
         // use these references without null checks.
-        this.m_sriptGun = Gun.ShareInstane;
+        this.m_scriptGun = Gun.ShareInstance;
         this.m_scriptManagerZombie = ManagerZombie.ShareInstance;
         this.m_scriptStickManBehavior = StickManBehavior.ShareInstance;
         this.m_iScore = 0;
@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour
         this.m_isPause = false;
         this.m_isShowManual = false;
         this.updateInterval = 0f;
-        this.updateIntervalSpecialFLash = 0f;
+        this.updateIntervalSpecialFlash = 0f;
         this.updateIntervalSpecialText = 0f;
         this.m_fTimeShot = 0f;
         this.m_isShooting = false;
@@ -140,8 +140,8 @@ public class GameController : MonoBehaviour
         this.m_lbPickedSpecial.fontSize = (int)Mathf.Round(50f * this.ratio_x);
         this.mlblNumOfBullet.fontSize = (int)Mathf.Round(40f * this.ratio_x);
 
-        kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
-        bool isSoundOn = kSceneManager.isSoundOn;
+        kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+        bool isSoundOn = sceneManager.isSoundOn;
         // ResetGame reads m_isSound and not its string argument, so m_isSound must be set before
         // the call.
         if (isSoundOn)
@@ -171,7 +171,7 @@ public class GameController : MonoBehaviour
                 if (flag)
                 {
                     this.m_CanShot = true;
-                    this.m_sriptGun.StopSound();
+                    this.m_scriptGun.StopSound();
                 }
                 // A new touch or click closes the manual, which returns to the pause box.
                 bool flag2 = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && this.m_isShowManual;
@@ -186,7 +186,7 @@ public class GameController : MonoBehaviour
                 if (mouseButtonUp)
                 {
                     this.m_CanShot = true;
-                    this.m_sriptGun.StopSound();
+                    this.m_scriptGun.StopSound();
                 }
                 bool flag3 = Input.GetMouseButtonDown(0) && this.m_isShowManual;
                 if (flag3)
@@ -231,7 +231,7 @@ public class GameController : MonoBehaviour
                 }
                 // The machine-gun notice is re-armed only after the power-up has ended, so the
                 // next pickup shows it again.
-                bool flag7 = !this.m_sriptGun.IsMachineGun;
+                bool flag7 = !this.m_scriptGun.IsMachineGun;
                 if (flag7)
                 {
                     this.isShowSpecialText = false;
@@ -241,13 +241,13 @@ public class GameController : MonoBehaviour
             bool isShowSplash = this.isShowSplash;
             if (isShowSplash)
             {
-                this.updateIntervalSpecialFLash += Time.deltaTime;
-                bool flag8 = this.updateIntervalSpecialFLash > 0.5f;
+                this.updateIntervalSpecialFlash += Time.deltaTime;
+                bool flag8 = this.updateIntervalSpecialFlash > 0.5f;
                 if (flag8)
                 {
                     this.FlashSpecialLight.SetActive(false);
                     this.isShowSplash = false;
-                    this.updateIntervalSpecialFLash = 0f;
+                    this.updateIntervalSpecialFlash = 0f;
                 }
             }
         }
@@ -303,8 +303,8 @@ public class GameController : MonoBehaviour
                     this.m_isGameOver = true;
                     Time.timeScale = 1f;
                     this.PlaySound(-1);
-                    kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
-                    kSceneManager.ChangeTopScene();
+                    kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+                    sceneManager.ChangeTopScene();
                 }
             }
         }
@@ -317,7 +317,7 @@ public class GameController : MonoBehaviour
             {
                 // Machine-gun shots use no bullets and play no stick-man animation. They are
                 // limited only by the 0.15 s cooldown.
-                bool isMachineGun = this.m_sriptGun.IsMachineGun;
+                bool isMachineGun = this.m_scriptGun.IsMachineGun;
                 if (isMachineGun)
                 {
                     Debug.Log("use machine gun");
@@ -325,7 +325,7 @@ public class GameController : MonoBehaviour
                     if (flag6)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
-                        this.m_sriptGun.Fire();
+                        this.m_scriptGun.Fire();
                         this.m_scriptManagerZombie.FindZombieGetHit(1);
                         this.m_isShooting = true;
                         this.m_fTimeShot = 0f;
@@ -341,15 +341,15 @@ public class GameController : MonoBehaviour
                         this.m_CanShot = false;
                         // Counted before Fire spends a bullet, so only an empty click plays the
                         // out-of-bullets sound and hits nothing.
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
-                        this.m_sriptGun.Fire();
+                        bool hasBullet = this.m_scriptGun.NumOfBullet > 0;
+                        this.m_scriptGun.Fire();
 
                         // Fire has already decremented the count, so this index is the bullet just
                         // spent. With 30 shots left it hides element 29. When empty, Fire leaves
                         // the count at 0 and element 0 is hidden again. m_textureBullet needs at
                         // least 30 entries.
-                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        if (flag7)
+                        this.m_textureBullet[this.m_scriptGun.NumOfBullet].SetActive(false);
+                        if (hasBullet)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(1);
                             this.m_scriptStickManBehavior.SetAnimation(1);
@@ -360,7 +360,7 @@ public class GameController : MonoBehaviour
             bool flag8 = GUI.RepeatButton(new Rect((float)(Screen.width / 2) - (float)this.m_iButtonWidth * this.ratio_x / 2f, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButFront);
             if (flag8)
             {
-                bool isMachineGun2 = this.m_sriptGun.IsMachineGun;
+                bool isMachineGun2 = this.m_scriptGun.IsMachineGun;
                 if (isMachineGun2)
                 {
                     Debug.Log("use machine gun");
@@ -368,7 +368,7 @@ public class GameController : MonoBehaviour
                     if (flag9)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
-                        this.m_sriptGun.Fire();
+                        this.m_scriptGun.Fire();
                         this.m_scriptManagerZombie.FindZombieGetHit(2);
                         this.m_isShooting = true;
                         this.m_fTimeShot = 0f;
@@ -380,11 +380,11 @@ public class GameController : MonoBehaviour
                     if (canShot)
                     {
                         this.m_CanShot = false;
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
-                        this.m_sriptGun.Fire();
+                        bool hasBullet = this.m_scriptGun.NumOfBullet > 0;
+                        this.m_scriptGun.Fire();
 
-                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        if (flag7)
+                        this.m_textureBullet[this.m_scriptGun.NumOfBullet].SetActive(false);
+                        if (hasBullet)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(2);
                             this.m_scriptStickManBehavior.SetAnimation(1);
@@ -395,7 +395,7 @@ public class GameController : MonoBehaviour
             bool flag10 = GUI.RepeatButton(new Rect((float)Screen.width - (float)this.m_iButtonWidth * this.ratio_x - 55f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButRight);
             if (flag10)
             {
-                bool isMachineGun3 = this.m_sriptGun.IsMachineGun;
+                bool isMachineGun3 = this.m_scriptGun.IsMachineGun;
                 if (isMachineGun3)
                 {
                     Debug.Log("use machine gun");
@@ -403,7 +403,7 @@ public class GameController : MonoBehaviour
                     if (flag11)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
-                        this.m_sriptGun.Fire();
+                        this.m_scriptGun.Fire();
                         this.m_scriptManagerZombie.FindZombieGetHit(3);
                         this.m_isShooting = true;
                         this.m_fTimeShot = 0f;
@@ -415,11 +415,11 @@ public class GameController : MonoBehaviour
                     if (canShot)
                     {
                         this.m_CanShot = false;
-                        bool flag7 = this.m_sriptGun.NumOfBullet > 0;
-                        this.m_sriptGun.Fire();
+                        bool hasBullet = this.m_scriptGun.NumOfBullet > 0;
+                        this.m_scriptGun.Fire();
 
-                        this.m_textureBullet[this.m_sriptGun.NumOfBullet].SetActive(false);
-                        if (flag7)
+                        this.m_textureBullet[this.m_scriptGun.NumOfBullet].SetActive(false);
+                        if (hasBullet)
                         {
                             this.m_scriptManagerZombie.FindZombieGetHit(3);
                             this.m_scriptStickManBehavior.SetAnimation(1);
@@ -432,9 +432,9 @@ public class GameController : MonoBehaviour
             {
                 // The refill is always to 30, whatever remained, and then the first 30 bullet
                 // icons are shown again.
-                this.m_sriptGun.ReloadBullet();
+                this.m_scriptGun.ReloadBullet();
 
-                for (int i = 0; i < this.m_sriptGun.NumOfBullet; i ++){
+                for (int i = 0; i < this.m_scriptGun.NumOfBullet; i ++){
                     this.m_textureBullet[i].SetActive(true);
                 }
             }
@@ -453,10 +453,10 @@ public class GameController : MonoBehaviour
                 this.isShowBestScore = true;
                 this.m_lbBestScore.enabled = true;
             }
-            this.mlblNumOfBullet.text = string.Empty + this.m_sriptGun.NumOfBullet;
+            this.mlblNumOfBullet.text = string.Empty + this.m_scriptGun.NumOfBullet;
             // Starts the pickup notice and flash once per machine-gun period. Update clears
             // isShowSpecialText when the power-up ends.
-            bool isMachineGun4 = this.m_sriptGun.IsMachineGun;
+            bool isMachineGun4 = this.m_scriptGun.IsMachineGun;
             if (isMachineGun4)
             {
                 bool flag15 = !this.isShowSpecialText;
@@ -521,8 +521,8 @@ public class GameController : MonoBehaviour
         Application.LoadLevel(0);
         this.m_isGameOver = true;
         this.PlaySound(-1);
-        kSceneManager kSceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
-        kSceneManager.ChangeResultScene(this.m_iScore);
+        kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
+        sceneManager.ChangeResultScene(this.m_iScore);
     }
 
     /// <summary>
@@ -567,11 +567,11 @@ public class GameController : MonoBehaviour
         }
     }
  
-    private float m_fWaitTimeBeforEndGame;
+    private float m_fWaitTimeBeforeEndGame;
 
     public GameObject m_goMuzzleFlash;
  
-    private Gun m_sriptGun;
+    private Gun m_scriptGun;
  
     private ManagerZombie m_scriptManagerZombie;
  
@@ -595,7 +595,7 @@ public class GameController : MonoBehaviour
  
     private float updateIntervalSpecialText;
  
-    private float updateIntervalSpecialFLash;
+    private float updateIntervalSpecialFlash;
 
     public GameObject FlashSpecialLight;
  

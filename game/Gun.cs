@@ -64,7 +64,7 @@ public class Gun : MonoBehaviour
         }
     }
  
-    public static Gun ShareInstane
+    public static Gun ShareInstance
     {
         get
         {

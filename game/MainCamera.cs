@@ -35,9 +35,9 @@ public class MainCamera : MonoBehaviour
         bool flag2 = GUI.Button(new Rect(540f, 400f, 100f, 100f), "Right");
         if (flag2)
         {
-            Vector3 localEulerAngles2 = this._mainCamera.transform.localEulerAngles;
-            localEulerAngles2.y += 0.5f;
-            this._mainCamera.transform.localEulerAngles = localEulerAngles2;
+            Vector3 localEulerAngles = this._mainCamera.transform.localEulerAngles;
+            localEulerAngles.y += 0.5f;
+            this._mainCamera.transform.localEulerAngles = localEulerAngles;
         }
     }
 }

@@ -115,7 +115,7 @@ public class ManagerZombie : MonoBehaviour {
 		m_alZombieAtCenter = new ArrayList();
 
 		m_scriptGameController = GameController.ShareInstance;
-		m_scriptGun = Gun.ShareInstane;
+		m_scriptGun = Gun.ShareInstance;
 
 		//Khoi tao dem cuc dai sau bao lau thi sinh zombie 
 		m_fCountTimeRandomZombie = 0;
@@ -733,7 +733,7 @@ public class ManagerZombie : MonoBehaviour {
 		m_isCallingEndGame = true;
 		script.RunAnimation(3);
 		// Read after RunAnimation(3), which may set this wait time to the bite clip length.
-		float fWaitTime = m_scriptGameController.WaitTimeBeforEndGame;
+		float fWaitTime = m_scriptGameController.WaitTimeBeforeEndGame;
 			
 		//wait for animation stop
 		yield return new WaitForSeconds(fWaitTime);

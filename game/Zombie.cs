@@ -20,7 +20,7 @@ public class Zombie : MonoBehaviour {
 	//3 la doc phai
 	int m_iZombieAtLine;
 	//khoang thoi gian su dung de Zombie thuc hien chuyen doc line
-	float m_iTimeChangeLine;
+	float m_fTimeChangeLine;
 
 	ManagerZombie m_scriptManagerZombie;
 	protected GameController m_scriptGameController;
@@ -86,7 +86,7 @@ public class Zombie : MonoBehaviour {
 			m_fSpeed = 0;
 			m_iNumOfHit = 1;
 		}
-		m_iTimeChangeLine = 2;
+		m_fTimeChangeLine = 2;
 
 		m_isLock = false;
 		

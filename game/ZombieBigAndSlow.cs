@@ -82,7 +82,7 @@ public class ZombieBigAndSlow : Zombie {
 		{
 			// The bite clip length becomes the wait in CallEndGame, so game over comes after the
 			// bite finishes.
-			m_scriptGameController.WaitTimeBeforEndGame = m_acBite.length;
+			m_scriptGameController.WaitTimeBeforeEndGame = m_acBite.length;
 			gameObject.GetComponent<ZombieBigAndSlow>().m_fSpeed = 18;
 			Vector3 vMuzzleFlash = m_scriptGameController.m_goMuzzleFlash.transform.parent.position;
 			gameObject.transform.LookAt(new Vector3(vMuzzleFlash.x, vMuzzleFlash.y, vMuzzleFlash.z - 3));

@@ -69,7 +69,7 @@ public class ZombieNormal : Zombie
 				break;
 			case (int)ZOMBIE_ANIMATION_TYPE.BITE:
 				// The game waits exactly one bite clip length before ending.
-				m_scriptGameController.WaitTimeBeforEndGame = m_acBite.length;
+				m_scriptGameController.WaitTimeBeforeEndGame = m_acBite.length;
 				gameObject.GetComponent<ZombieNormal>().m_fSpeed = 18;
 				Vector3 pt = m_scriptGameController.m_goMuzzleFlash.transform.parent.position;
 				// Aims three units short of the muzzle flash parent on z, not at its exact

@@ -76,7 +76,7 @@ public class ZombieSmallAndFast : Zombie
 				m_animation.Stop();
 				break;
 			case (int)ZOMBIE_ANIMATION_TYPE.BITE:
-				m_scriptGameController.WaitTimeBeforEndGame = m_acBite.length;
+				m_scriptGameController.WaitTimeBeforeEndGame = m_acBite.length;
                 // Speed is raised to 18 while biting.
                 gameObject.GetComponent<ZombieSmallAndFast>().m_fSpeed = 18;
                 Vector3 pt = m_scriptGameController.m_goMuzzleFlash.transform.parent.position;

@@ -92,15 +92,15 @@ public class kAdvManager : MonoBehaviour
     
     private RuntimePlatform _platform;
     
-    private static kAdvManager s_Instanse = null;
+    private static kAdvManager s_Instance = null;
     public static kAdvManager instance{
-        get{ return s_Instanse; }
+        get{ return s_Instance; }
     }
     
     public void Awake(){
         Debug.Log ("kAdvManager - Awake()");
-        if( s_Instanse == null ){
-            s_Instanse = this;
+        if( s_Instance == null ){
+            s_Instance = this;
             DontDestroyOnLoad(gameObject);
         }else{
             Destroy(gameObject);

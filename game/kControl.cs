@@ -58,7 +58,7 @@ public class kAnimationImage : kControl
 {
 	private Texture[] _textures;
 	
-	private float _eplased;
+	private float _elapsed;
 	private float _duration;
 	
 	private int _curIndex;
@@ -83,7 +83,7 @@ public class kAnimationImage : kControl
 		
 		// Elapsed starts equal to duration so the first render switches texture at once; without
 		// it _curTexture is still unset on the first frame.
-		_eplased = _duration = duration;
+		_elapsed = _duration = duration;
 	}
 	
 	/// <summary>
@@ -91,8 +91,8 @@ public class kAnimationImage : kControl
 	/// The first frame drawn is index 1, or index 0 if there is only one.
 	/// </summary>
 	override public void render(Vector2 offset) {
-		if (_eplased >= _duration) {
-			_eplased = 0;
+		if (_elapsed >= _duration) {
+			_elapsed = 0;
 			
 			_curIndex++;
 			if (_curIndex >= _textures.Length) {
@@ -101,7 +101,7 @@ public class kAnimationImage : kControl
 			
 			_curTexture = _textures [_curIndex];
 		}
-		_eplased += Time.deltaTime;
+		_elapsed += Time.deltaTime;
 
 		
 		Rect frame = _frame;

@@ -10,7 +10,7 @@ using System.IO;
 /// </summary>
 public class kSceneManager : MonoBehaviour
 {
-	private static kSceneManager s_Instanse;
+	private static kSceneManager s_Instance;
 
 	private enum kDeviceType
 	{
@@ -45,23 +45,23 @@ public class kSceneManager : MonoBehaviour
 	
 	public static kSceneManager instance
 	{
-		get { return s_Instanse; }
+		get { return s_Instance; }
 	}
     
 	static public bool getCurrentSoundOn()
 	{
-        return s_Instanse.isSoundOn;
+        return s_Instance.isSoundOn;
 	}
 
 
 	
 	static public void CallChangeTopScene()
 	{
-		s_Instanse.ChangeTopScene();
+		s_Instance.ChangeTopScene();
 	}
 	static public void CallChangeResultScene(int score)
 	{
-		s_Instanse.ChangeResultScene(score);
+		s_Instance.ChangeResultScene(score);
 	}
 
 	public void Awake() 
@@ -78,9 +78,9 @@ public class kSceneManager : MonoBehaviour
 
 			
 		// Only the first instance survives scene loads; later copies destroy themselves.
-		if(s_Instanse == null)
+		if(s_Instance == null)
 		{
-			s_Instanse = this;
+			s_Instance = this;
 			DontDestroyOnLoad(gameObject);
 		}
 		else {

@@ -36,7 +36,7 @@ public class GameTests
 		int mark = Play.Mark;
 		Play.Tap(Play.Lanes[lane]);
 
-		Assert.Equal(29, Gun.ShareInstane.NumOfBullet);
+		Assert.Equal(29, Gun.ShareInstance.NumOfBullet);
 		Assert.True(Play.Shows("Object Bullet30 inactive"));
 		Assert.True(Play.Shows("Object MuzzleFlash active"));
 		Assert.Contains("sound NormalShot: one shot", Play.Since(mark));
@@ -82,12 +82,12 @@ public class GameTests
 		Play.StartGame(sound: true);
 		for (int i = 0; i < 29; i++)
 			Play.Tap(Play.Lanes[0]);
-		Assert.Equal(1, Gun.ShareInstane.NumOfBullet);
+		Assert.Equal(1, Gun.ShareInstance.NumOfBullet);
 
 		int lane = Play.WaitForZombie();
 		Play.Tap(Play.Lanes[lane]);
 		Assert.Equal(1, Play.Game.Score);
-		Assert.Equal(0, Gun.ShareInstane.NumOfBullet);
+		Assert.Equal(0, Gun.ShareInstance.NumOfBullet);
 		Assert.True(Play.Shows("Object Bullet1 inactive"));
 
 		lane = Play.WaitForZombie();
@@ -102,7 +102,7 @@ public class GameTests
 		mark = Play.Mark;
 		Play.Tap(Play.Reload);
 		Assert.Contains("sound Reload: play", Play.Since(mark));
-		Assert.Equal(30, Gun.ShareInstane.NumOfBullet);
+		Assert.Equal(30, Gun.ShareInstance.NumOfBullet);
 		Assert.DoesNotContain(Play.Screen, l => l.StartsWith("Object Bullet") && l.Contains("inactive"));
 		Play.Tap(Play.Lanes[lane]);
 		Assert.Equal(2, Play.Game.Score);
@@ -117,31 +117,31 @@ public class GameTests
 		int mark = Play.Mark;
 		Play.Tap(Play.Lanes[lane]);
 
-		Assert.True(Gun.ShareInstane.IsMachineGun);
+		Assert.True(Gun.ShareInstance.IsMachineGun);
 		Assert.Empty(Play.LaneLists[lane]);
 		Assert.Equal(new[] { "sound GetSpecialItem: play", "sound BgSpecialItem: play", "sound BgMusic: stop" }, Play.Since(mark).Where(l => !l.Contains("MachineGun")).Skip(1));
 		Assert.True(Play.Shows("Text \"MACHINE GUN!\""));
 		Assert.True(Play.Shows("Object FlashLight active"));
 
-		int bullets = Gun.ShareInstane.NumOfBullet, shots = 0;
+		int bullets = Gun.ShareInstance.NumOfBullet, shots = 0;
 		bool flashed = false;
 		Player.Press(Play.Lanes[1].x, Play.Lanes[1].y);
 		for (int frame = 0; frame < 60; frame++)
 		{
 			Player.Step();
-			shots += Gun.ShareInstane.muzzleFlash.activeSelf && !flashed ? 1 : 0;
-			flashed = Gun.ShareInstane.muzzleFlash.activeSelf;
+			shots += Gun.ShareInstance.muzzleFlash.activeSelf && !flashed ? 1 : 0;
+			flashed = Gun.ShareInstance.muzzleFlash.activeSelf;
 		}
 		Player.Release();
 		Player.Step();
 		Assert.InRange(shots, 6, 7);
-		Assert.Equal(bullets, Gun.ShareInstane.NumOfBullet);
+		Assert.Equal(bullets, Gun.ShareInstance.NumOfBullet);
 
 		mark = Play.Mark;
 		Play.Defend(8.6f);
-		Assert.True(Gun.ShareInstane.IsMachineGun);
+		Assert.True(Gun.ShareInstance.IsMachineGun);
 		Play.Defend(0.5f);
-		Assert.False(Gun.ShareInstane.IsMachineGun);
+		Assert.False(Gun.ShareInstance.IsMachineGun);
 		Assert.Contains("sound BgMusic: play", Play.Since(mark));
 		Assert.False(Play.Shows("Text \"MACHINE GUN!\""));
 	}

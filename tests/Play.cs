@@ -85,9 +85,9 @@ public static class Play
 		for (int frames = (int)Math.Round(seconds * 60); frames > 0 && (until == null || !until()); frames--)
 		{
 			int lane = Enumerable.Range(0, 3).FirstOrDefault(l => Threat(LaneLists[l]), -1);
-			if (Gun.ShareInstane.NumOfBullet == 0 || lane >= 0)
+			if (Gun.ShareInstance.NumOfBullet == 0 || lane >= 0)
 			{
-				Tap(Gun.ShareInstane.NumOfBullet == 0 ? Reload : Lanes[lane]);
+				Tap(Gun.ShareInstance.NumOfBullet == 0 ? Reload : Lanes[lane]);
 				frames -= 2;
 			}
 			else
