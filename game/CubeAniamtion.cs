@@ -8,10 +8,6 @@ using UnityEngine;
 public class CubeAniamtion : MonoBehaviour
 {
  
-    public CubeAniamtion()
-    {
-    }
- 
     private void Start()
     {
     }

@@ -18,10 +18,6 @@ public class GameController : MonoBehaviour
     [DllImport("__Internal")]
     private static extern void goToTopScreen();
  
-    public GameController()
-    {
-    }
- 
     public float WaitTimeBeforeEndGame
     {
         get
@@ -55,8 +51,7 @@ public class GameController : MonoBehaviour
     {
         get
         {
-            bool flag = GameController.m_instance == null;
-            if (flag)
+            if (GameController.m_instance == null)
             {
                 GameController.m_instance = (UnityEngine.Object.FindObjectOfType(typeof(GameController)) as GameController);
             }
@@ -92,8 +87,7 @@ public class GameController : MonoBehaviour
     {
         // Only the iPhone player reads touches; every other platform, including the editor, reads
         // the mouse.
-        bool flag = Application.platform == RuntimePlatform.IPhonePlayer;
-        if (flag)
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
             this.m_isTouchDevice = true;
         }
@@ -131,8 +125,8 @@ public class GameController : MonoBehaviour
 
         // The layout is authored for 720x1280. On a 540x960 screen ratio_x is 0.75, so the score
         // font is Round(35 * 0.75) = 26.
-        this.ratio_x = (float)Screen.width / 720f;
-        this.ratio_y = (float)Screen.height / 1280f;
+        this.ratio_x = Screen.width / 720f;
+        this.ratio_y = Screen.height / 1280f;
         Debug.Log(this.ratio_x.ToString(), this);
         Debug.Log(this.ratio_y.ToString(), this);
         this.m_lblScore.fontSize = (int)Mathf.Round(35f * this.ratio_x);
@@ -141,10 +135,9 @@ public class GameController : MonoBehaviour
         this.mlblNumOfBullet.fontSize = (int)Mathf.Round(40f * this.ratio_x);
 
         kSceneManager sceneManager = (kSceneManager)UnityEngine.Object.FindObjectOfType(typeof(kSceneManager));
-        bool isSoundOn = sceneManager.isSoundOn;
         // ResetGame reads m_isSound and not its string argument, so m_isSound must be set before
         // the call.
-        if (isSoundOn)
+        if (sceneManager.isSoundOn)
         {
             this.m_isSound = true;
             this.ResetGame("true");
@@ -158,92 +151,77 @@ public class GameController : MonoBehaviour
 
     private void Update()
     {
-        bool isGameOver = this.m_isGameOver;
-        if (!isGameOver)
+        if (!this.m_isGameOver)
         {
             // The shot latch reopens only when the finger or button is released, so the normal gun
             // fires once per press. Release also stops the machine-gun loop.
-            bool isTouchDevice = this.m_isTouchDevice;
-            if (isTouchDevice)
+            if (this.m_isTouchDevice)
             {
                 // Only the first touch counts; other fingers are ignored.
-                bool flag = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended;
-                if (flag)
+                if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
                 {
                     this.m_CanShot = true;
                     this.m_scriptGun.StopSound();
                 }
                 // A new touch or click closes the manual, which returns to the pause box.
-                bool flag2 = Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && this.m_isShowManual;
-                if (flag2)
+                if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && this.m_isShowManual)
                 {
                     this.m_isShowManual = false;
                 }
             }
             else
             {
-                bool mouseButtonUp = Input.GetMouseButtonUp(0);
-                if (mouseButtonUp)
+                if (Input.GetMouseButtonUp(0))
                 {
                     this.m_CanShot = true;
                     this.m_scriptGun.StopSound();
                 }
-                bool flag3 = Input.GetMouseButtonDown(0) && this.m_isShowManual;
-                if (flag3)
+                if (Input.GetMouseButtonDown(0) && this.m_isShowManual)
                 {
                     this.m_isShowManual = false;
                 }
             }
             // Clears the machine-gun cooldown after 0.15 s, so a held lane button fires about 6 to
             // 7 times per second. While paused, deltaTime is 0 and the cooldown waits.
-            bool isShooting = this.m_isShooting;
-            if (isShooting)
+            if (this.m_isShooting)
             {
                 this.m_fTimeShot += Time.deltaTime;
-                bool flag4 = (double)this.m_fTimeShot > 0.15;
-                if (flag4)
+                if (this.m_fTimeShot > 0.15)
                 {
                     this.m_isShooting = false;
                 }
             }
             // Hides the best-score label after 3 s. isShowBestScore stays true, so the notice
             // appears at most once per run.
-            bool isShowBestScore = this.isShowBestScore;
-            if (isShowBestScore)
+            if (this.isShowBestScore)
             {
                 this.updateInterval += Time.deltaTime;
-                bool flag5 = this.updateInterval > 3f;
-                if (flag5)
+                if (this.updateInterval > 3f)
                 {
                     this.m_lbBestScore.enabled = false;
                     this.updateInterval = 0f;
                 }
             }
-            bool isShowSpecialText = this.isShowSpecialText;
-            if (isShowSpecialText)
+            if (this.isShowSpecialText)
             {
                 this.updateIntervalSpecialText += Time.deltaTime;
-                bool flag6 = this.updateIntervalSpecialText > 3f;
-                if (flag6)
+                if (this.updateIntervalSpecialText > 3f)
                 {
                     this.m_lbPickedSpecial.enabled = false;
                     this.updateIntervalSpecialText = 0f;
                 }
                 // The machine-gun notice is re-armed only after the power-up has ended, so the
                 // next pickup shows it again.
-                bool flag7 = !this.m_scriptGun.IsMachineGun;
-                if (flag7)
+                if (!this.m_scriptGun.IsMachineGun)
                 {
                     this.isShowSpecialText = false;
                 }
             }
             // The flash light stays on for 0.5 s after a pickup.
-            bool isShowSplash = this.isShowSplash;
-            if (isShowSplash)
+            if (this.isShowSplash)
             {
                 this.updateIntervalSpecialFlash += Time.deltaTime;
-                bool flag8 = this.updateIntervalSpecialFlash > 0.5f;
-                if (flag8)
+                if (this.updateIntervalSpecialFlash > 0.5f)
                 {
                     this.FlashSpecialLight.SetActive(false);
                     this.isShowSplash = false;
@@ -258,18 +236,15 @@ public class GameController : MonoBehaviour
         // The pause button is drawn in every state, so pressing it again while paused only stops
         // the music again. Time.timeScale 0 freezes every deltaTime timer, including the
         // machine-gun countdown.
-        bool flag = GUI.Button(new Rect(10f, 120f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButPause);
-        if (flag)
+        if (GUI.Button(new Rect(10f, 120f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButPause))
         {
             this.m_isPause = true;
             this.PlaySound(-1);
             Time.timeScale = 0f;
         }
-        bool isPause = this.m_isPause;
-        if (isPause)
+        if (this.m_isPause)
         {
-            bool isShowManual = this.m_isShowManual;
-            if (isShowManual)
+            if (this.m_isShowManual)
             {
                 this.ShowManual();
             }
@@ -277,9 +252,8 @@ public class GameController : MonoBehaviour
             {
                 // Button sizes scale by ratio_x on both axes so they stay square. Vertical offsets
                 // scale by ratio_y.
-                GUI.Box(new Rect((float)(Screen.width / 2) - 261f * this.ratio_x, (float)(Screen.height / 2) - 152f * this.ratio_y, 522f * this.ratio_x, 303f * this.ratio_x), string.Empty, this.styleBoxReload);
-                bool flag2 = GUI.Button(new Rect((float)(Screen.width / 2) - 216f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButManual);
-                if (flag2)
+                GUI.Box(new Rect(Screen.width / 2 - 261f * this.ratio_x, Screen.height / 2 - 152f * this.ratio_y, 522f * this.ratio_x, 303f * this.ratio_x), string.Empty, this.styleBoxReload);
+                if (GUI.Button(new Rect(Screen.width / 2 - 216f * this.ratio_x, Screen.height / 2 - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButManual))
                 {
                     // Stays paused; the manual replaces the pause box until the next touch or
                     // click.
@@ -287,16 +261,14 @@ public class GameController : MonoBehaviour
                     this.m_isShowManual = true;
                     this.ShowManual();
                 }
-                bool flag3 = GUI.Button(new Rect((float)(Screen.width / 2) - 32f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButResume);
-                if (flag3)
+                if (GUI.Button(new Rect(Screen.width / 2 - 32f * this.ratio_x, Screen.height / 2 - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButResume))
                 {
                     // Resuming restarts the background music through code 1.
                     Time.timeScale = 1f;
                     this.PlaySound(1);
                     this.m_isPause = false;
                 }
-                bool flag4 = GUI.Button(new Rect((float)(Screen.width / 2) + 142f * this.ratio_x, (float)(Screen.height / 2) - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButTop);
-                if (flag4)
+                if (GUI.Button(new Rect(Screen.width / 2 + 142f * this.ratio_x, Screen.height / 2 - 30f * this.ratio_y, 84f * this.ratio_x, 84f * this.ratio_x), string.Empty, this.styleButTop))
                 {
                     // Marks the game as over first, so Update and Gun stop handling input and
                     // timers before the scene changes. Time runs again for the top screen.
@@ -312,17 +284,14 @@ public class GameController : MonoBehaviour
         {
             // RepeatButton reports true on every OnGUI pass while held. The lane number passed to
             // FindZombieGetHit is 1 left, 2 front, 3 right.
-            bool flag5 = GUI.RepeatButton(new Rect(55f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButLeft);
-            if (flag5)
+            if (GUI.RepeatButton(new Rect(55f * this.ratio_x, Screen.height - this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, this.m_iButtonWidth * this.ratio_x, this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButLeft))
             {
                 // Machine-gun shots use no bullets and play no stick-man animation. They are
                 // limited only by the 0.15 s cooldown.
-                bool isMachineGun = this.m_scriptGun.IsMachineGun;
-                if (isMachineGun)
+                if (this.m_scriptGun.IsMachineGun)
                 {
                     Debug.Log("use machine gun");
-                    bool flag6 = !this.m_isShooting;
-                    if (flag6)
+                    if (!this.m_isShooting)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
                         this.m_scriptGun.Fire();
@@ -333,8 +302,7 @@ public class GameController : MonoBehaviour
                 }
                 else
                 {
-                    bool canShot = this.m_CanShot;
-                    if (canShot)
+                    if (this.m_CanShot)
                     {
                         // The latch is closed before firing so one press fires one shot, however
                         // long the button is held.
@@ -357,15 +325,12 @@ public class GameController : MonoBehaviour
                     }
                 }
             }
-            bool flag8 = GUI.RepeatButton(new Rect((float)(Screen.width / 2) - (float)this.m_iButtonWidth * this.ratio_x / 2f, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButFront);
-            if (flag8)
+            if (GUI.RepeatButton(new Rect(Screen.width / 2 - this.m_iButtonWidth * this.ratio_x / 2f, Screen.height - this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, this.m_iButtonWidth * this.ratio_x, this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButFront))
             {
-                bool isMachineGun2 = this.m_scriptGun.IsMachineGun;
-                if (isMachineGun2)
+                if (this.m_scriptGun.IsMachineGun)
                 {
                     Debug.Log("use machine gun");
-                    bool flag9 = !this.m_isShooting;
-                    if (flag9)
+                    if (!this.m_isShooting)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
                         this.m_scriptGun.Fire();
@@ -376,8 +341,7 @@ public class GameController : MonoBehaviour
                 }
                 else
                 {
-                    bool canShot = this.m_CanShot;
-                    if (canShot)
+                    if (this.m_CanShot)
                     {
                         this.m_CanShot = false;
                         bool hasBullet = this.m_scriptGun.NumOfBullet > 0;
@@ -392,15 +356,12 @@ public class GameController : MonoBehaviour
                     }
                 }
             }
-            bool flag10 = GUI.RepeatButton(new Rect((float)Screen.width - (float)this.m_iButtonWidth * this.ratio_x - 55f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, (float)this.m_iButtonWidth * this.ratio_x, (float)this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButRight);
-            if (flag10)
+            if (GUI.RepeatButton(new Rect(Screen.width - this.m_iButtonWidth * this.ratio_x - 55f * this.ratio_x, Screen.height - this.m_iButtonHeight * this.ratio_y - 20f * this.ratio_y, this.m_iButtonWidth * this.ratio_x, this.m_iButtonHeight * this.ratio_x), string.Empty, this.styleButRight))
             {
-                bool isMachineGun3 = this.m_scriptGun.IsMachineGun;
-                if (isMachineGun3)
+                if (this.m_scriptGun.IsMachineGun)
                 {
                     Debug.Log("use machine gun");
-                    bool flag11 = !this.m_isShooting;
-                    if (flag11)
+                    if (!this.m_isShooting)
                     {
                         Debug.Log("shooting : " + this.m_fTimeShot);
                         this.m_scriptGun.Fire();
@@ -411,8 +372,7 @@ public class GameController : MonoBehaviour
                 }
                 else
                 {
-                    bool canShot = this.m_CanShot;
-                    if (canShot)
+                    if (this.m_CanShot)
                     {
                         this.m_CanShot = false;
                         bool hasBullet = this.m_scriptGun.NumOfBullet > 0;
@@ -427,8 +387,7 @@ public class GameController : MonoBehaviour
                     }
                 }
             }
-            bool flag12 = GUI.Button(new Rect((float)Screen.width - 171f * this.ratio_x, (float)Screen.height - (float)this.m_iButtonHeight * this.ratio_y - 156f * this.ratio_y, 116f * this.ratio_x, 116f * this.ratio_x), string.Empty, this.styleButReload);
-            if (flag12)
+            if (GUI.Button(new Rect(Screen.width - 171f * this.ratio_x, Screen.height - this.m_iButtonHeight * this.ratio_y - 156f * this.ratio_y, 116f * this.ratio_x, 116f * this.ratio_x), string.Empty, this.styleButReload))
             {
                 // The refill is always to 30, whatever remained, and then the first 30 bullet
                 // icons are shown again.
@@ -441,14 +400,12 @@ public class GameController : MonoBehaviour
             this.m_lblScore.text = "Score : " + this.m_iScore;
             // PlayerPrefs.GetInt gives 0 for a missing key. With no stored best, the flag is set
             // without enabling the label, so no best-score notice shows in that run.
-            bool flag13 = PlayerPrefs.GetInt("score") <= 0;
-            if (flag13)
+            if (PlayerPrefs.GetInt("score") <= 0)
             {
                 this.isShowBestScore = true;
             }
             // Shows the notice once, the first time the score passes the stored best.
-            bool flag14 = PlayerPrefs.GetInt("score") < this.m_iScore && !this.isShowBestScore;
-            if (flag14)
+            if (PlayerPrefs.GetInt("score") < this.m_iScore && !this.isShowBestScore)
             {
                 this.isShowBestScore = true;
                 this.m_lbBestScore.enabled = true;
@@ -456,11 +413,9 @@ public class GameController : MonoBehaviour
             this.mlblNumOfBullet.text = string.Empty + this.m_scriptGun.NumOfBullet;
             // Starts the pickup notice and flash once per machine-gun period. Update clears
             // isShowSpecialText when the power-up ends.
-            bool isMachineGun4 = this.m_scriptGun.IsMachineGun;
-            if (isMachineGun4)
+            if (this.m_scriptGun.IsMachineGun)
             {
-                bool flag15 = !this.isShowSpecialText;
-                if (flag15)
+                if (!this.isShowSpecialText)
                 {
                     this.isShowSpecialText = true;
                     this.isShowSplash = true;
@@ -475,14 +430,13 @@ public class GameController : MonoBehaviour
     {
         // Screens taller than 960 px use imageManualTexIP5, and all others use imageManualTex.
         // Both are stretched to the full screen.
-        bool flag = (float)Screen.height > 960f;
-        if (flag)
+        if (Screen.height > 960f)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.imageManualTexIP5);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.imageManualTexIP5);
         }
         else
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.imageManualTex);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.imageManualTex);
         }
     }
 
@@ -491,8 +445,7 @@ public class GameController : MonoBehaviour
         Debug.Log("Set Sound" + isSound);
         // The match is exact and case-sensitive; any other string, including null, turns sound
         // off.
-        bool flag = isSound == "true";
-        if (flag)
+        if (isSound == "true")
         {
             this.m_isSound = true;
         }
@@ -508,8 +461,7 @@ public class GameController : MonoBehaviour
         // Restores normal time in case the game was left paused.
         Time.timeScale = 1f;
         this.m_isGameOver = false;
-        bool isSound2 = this.m_isSound;
-        if (isSound2)
+        if (this.m_isSound)
         {
             this.PlaySound(1);
         }
@@ -533,8 +485,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     public void PlaySound(int iType)
     {
-        bool isSound = this.m_isSound;
-        if (isSound)
+        if (this.m_isSound)
         {
             switch (iType)
             {
@@ -550,8 +501,7 @@ public class GameController : MonoBehaviour
                     this.as_bgMusic.Stop();
                     break;
                 case 3:
-                    bool flag = !this.as_bgGameOver.isPlaying;
-                    if (flag)
+                    if (!this.as_bgGameOver.isPlaying)
                     {
                         this.as_bgMusic.Stop();
                         this.as_bgSpecialItem.Stop();

@@ -34,10 +34,6 @@ public class Gun : MonoBehaviour
  
     private GUITexture[] m_textureBullet;
  
-    public Gun()
-    {
-    }
- 
     public int NumOfBullet
     {
         get
@@ -68,8 +64,7 @@ public class Gun : MonoBehaviour
     {
         get
         {
-            bool flag = Gun.m_instance == null;
-            if (flag)
+            if (Gun.m_instance == null)
             {
                 Gun.m_instance = (UnityEngine.Object.FindObjectOfType(typeof(Gun)) as Gun);
             }
@@ -90,22 +85,18 @@ public class Gun : MonoBehaviour
  
     private void Update()
     {
-        bool isGameOver = this.m_scriptGameController.IsGameOver;
-        if (!isGameOver)
+        if (!this.m_scriptGameController.IsGameOver)
         {
-            bool isMachineGun = this.m_isMachineGun;
-            if (isMachineGun)
+            if (this.m_isMachineGun)
             {
                 // The countdown uses scaled time, so it pauses with Time.timeScale 0. When it
                 // ends, the background music is restored through code 1.
                 this.m_fCountTime += Time.deltaTime;
-                bool flag = this.m_fCountTime > this.m_fTimeUseMachineGun;
-                if (flag)
+                if (this.m_fCountTime > this.m_fTimeUseMachineGun)
                 {
                     this.m_fCountTime = 0f;
                     this.m_isMachineGun = false;
-                    bool isSound = this.m_scriptGameController.IsSound;
-                    if (isSound)
+                    if (this.m_scriptGameController.IsSound)
                     {
                         this.m_scriptGameController.PlaySound(1);
                     }
@@ -116,14 +107,12 @@ public class Gun : MonoBehaviour
  
     public void Fire()
     {
-        bool isMachineGun = this.m_isMachineGun;
-        if (isMachineGun)
+        if (this.m_isMachineGun)
         {
             // Machine-gun fire never uses bullets. The loop sound starts once per hold and
             // StopSound clears the flag on release.
-            base.StartCoroutine(this.ShowMuzzleFlash());
-            bool flag = !this.m_isPlayingSound_MachineGun;
-            if (flag)
+            StartCoroutine(this.ShowMuzzleFlash());
+            if (!this.m_isPlayingSound_MachineGun)
             {
                 this.PlaySound(2);
                 this.m_isPlayingSound_MachineGun = true;
@@ -131,16 +120,14 @@ public class Gun : MonoBehaviour
         }
         else
         {
-            bool flag2 = this.m_iNumOfBullet > 0;
-            if (flag2)
+            if (this.m_iNumOfBullet > 0)
             {
-                bool isPlayingSound_MachineGun = this.m_isPlayingSound_MachineGun;
-                if (isPlayingSound_MachineGun)
+                if (this.m_isPlayingSound_MachineGun)
                 {
                     this.m_asMachineGun1.Stop();
                     this.m_isPlayingSound_MachineGun = false;
                 }
-                base.StartCoroutine(this.ShowMuzzleFlash());
+                StartCoroutine(this.ShowMuzzleFlash());
                 // PlayOneShot lets quick normal shots overlap. The other sounds use Play, which
                 // restarts the clip.
                 this.PlaySound(1);
@@ -160,7 +147,6 @@ public class Gun : MonoBehaviour
         // until play resumes.
         yield return new WaitForSeconds(0.05f);
         this.muzzleFlash.SetActive(false);
-        yield break;
     }
 
     public void ReloadBullet()
@@ -172,8 +158,7 @@ public class Gun : MonoBehaviour
     public void PlaySound(int typeSound)
     {
         // All gun sounds follow the controller's sound switch. Unknown codes play nothing.
-        bool isSound = this.m_scriptGameController.IsSound;
-        if (isSound)
+        if (this.m_scriptGameController.IsSound)
         {
             switch (typeSound)
             {

@@ -7,10 +7,6 @@ public class MainCamera : MonoBehaviour
 {
 
     public Camera _mainCamera;
- 
-    public MainCamera()
-    {
-    }
 
     private void Start()
     {
@@ -25,15 +21,13 @@ public class MainCamera : MonoBehaviour
     {
         // GUI.Button reports one click, so each press turns the camera by 0.5°. The positions are
         // unscaled pixels.
-        bool flag = GUI.Button(new Rect(0f, 400f, 100f, 100f), "Left");
-        if (flag)
+        if (GUI.Button(new Rect(0f, 400f, 100f, 100f), "Left"))
         {
             Vector3 localEulerAngles = this._mainCamera.transform.localEulerAngles;
             localEulerAngles.y -= 0.5f;
             this._mainCamera.transform.localEulerAngles = localEulerAngles;
         }
-        bool flag2 = GUI.Button(new Rect(540f, 400f, 100f, 100f), "Right");
-        if (flag2)
+        if (GUI.Button(new Rect(540f, 400f, 100f, 100f), "Right"))
         {
             Vector3 localEulerAngles = this._mainCamera.transform.localEulerAngles;
             localEulerAngles.y += 0.5f;
