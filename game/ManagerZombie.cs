@@ -484,7 +484,7 @@ public class ManagerZombie : MonoBehaviour {
 						m_scriptGameController.Score += 1;
 					}
 					Debug.Log("kind of zombie : " + scri.KindOfZombie);
-					scri.RunAnimation(2);
+					scri.RunAnimation((int)ZOMBIE_ANIMATION_TYPE.HIT);
 				}
 				
 			}
@@ -523,7 +523,7 @@ public class ManagerZombie : MonoBehaviour {
 						m_scriptGameController.Score += 1;
 					}
 					Debug.Log("kind of zombie : " + scri.KindOfZombie);
-					scri.RunAnimation(2);
+					scri.RunAnimation((int)ZOMBIE_ANIMATION_TYPE.HIT);
 				}
 				
 			}
@@ -562,7 +562,7 @@ public class ManagerZombie : MonoBehaviour {
 						m_scriptGameController.Score += 1;
 					}
 					Debug.Log("kind of zombie : " + scri.KindOfZombie);
-					scri.RunAnimation(2);
+					scri.RunAnimation((int)ZOMBIE_ANIMATION_TYPE.HIT);
 				}
 				
 			}
@@ -731,8 +731,8 @@ public class ManagerZombie : MonoBehaviour {
 		if (m_isCallingEndGame)
 			yield break;
 		m_isCallingEndGame = true;
-		script.RunAnimation(3);
-		// Read after RunAnimation(3), which may set this wait time to the bite clip length.
+		script.RunAnimation((int)ZOMBIE_ANIMATION_TYPE.BITE);
+		// Read after RunAnimation, which may set this wait time to the bite clip length.
 		float fWaitTime = m_scriptGameController.WaitTimeBeforeEndGame;
 			
 		//wait for animation stop

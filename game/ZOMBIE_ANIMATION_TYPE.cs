@@ -1,5 +1,5 @@
 /// <summary>
-/// Zombie animation codes passed to Zombie.RunAnimation; the other files pass the same numbers.
+/// Zombie animation codes passed to Zombie.RunAnimation.
 /// </summary>
 public enum ZOMBIE_ANIMATION_TYPE : int
 {

@@ -112,7 +112,7 @@ public class Zombie : MonoBehaviour {
 		// After game over every zombie is told to stop its animation and then no longer moves.
 		if (m_scriptGameController.IsGameOver)
 		{
-			RunAnimation(4);
+			RunAnimation((int)ZOMBIE_ANIMATION_TYPE.STOP);
 			return;
 		}
 

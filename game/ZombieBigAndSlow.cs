@@ -29,7 +29,7 @@ public class ZombieBigAndSlow : Zombie {
 		InitAnimation();
 
 		// Starts walking at once; the animation is ready because InitAnimation runs first.
-		this.RunAnimation (1);
+		this.RunAnimation ((int)ZOMBIE_ANIMATION_TYPE.WALK);
 	}
 
 	public override void VirtualUpdate()
@@ -71,14 +71,14 @@ public class ZombieBigAndSlow : Zombie {
 		switch(iType)
 		{
 		//Stop
-		case 4:
+		case (int)ZOMBIE_ANIMATION_TYPE.STOP:
 		{
 			this.m_animation.Stop();
 			break;
 		}
 
 		//Attack
-		case 3:
+		case (int)ZOMBIE_ANIMATION_TYPE.BITE:
 		{
 			// The bite clip length becomes the wait in CallEndGame, so game over comes after the
 			// bite finishes.
@@ -91,7 +91,7 @@ public class ZombieBigAndSlow : Zombie {
 		}
 		
 		//Hit
-		case 2:
+		case (int)ZOMBIE_ANIMATION_TYPE.HIT:
 		{
 			// NumOfHit counts down here, not in ManagerZombie: 3 then 2 then 1, where the manager
 			// removes it from its lane.

@@ -237,9 +237,9 @@ public class kSceneManager : MonoBehaviour
 	
 	private void LoadScene(kSceneType sceneType)
 	{
-		// Values below 5 are full screens that replace the current one. Higher values are overlays
-		// or external actions that keep the current screen and _lastSceneType.
-		if ((int)sceneType < 5)
+		// Types before StopScene are full screens that replace the current one. Later types are
+		// overlays or external actions that keep the current screen and _lastSceneType.
+		if (sceneType < kSceneType.StopScene)
 		{
 			_curScene = null;
 			_stopScene = null;
