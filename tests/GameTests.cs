@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7 to 12, 14, 15, 17 and 18: the game scene as a player plays it.</summary>
+/// <summary>The game scene as a player plays it.</summary>
 public class GameTests
 {
 	private static readonly float[] LaneX = { -5.5f, 0f, 5.5f };

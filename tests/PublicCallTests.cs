@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 19: the calls that the phone's side makes into the game.</summary>
+/// <summary>The calls that the phone's side makes into the game.</summary>
 public class PublicCallTests
 {
 	[Fact]

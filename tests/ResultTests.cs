@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 and 16: the result screen's score, rank and best, and its buttons.</summary>
+/// <summary>The result screen's score, rank and best, and its buttons.</summary>
 public class ResultTests
 {
 	[Theory]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on: the spawn interval and kinds by score, the special item's
+/// <summary>The rules that play rests on: the spawn interval and kinds by score, the special item's
 /// timing, and the reach that ends the game in the center and the side lanes.</summary>
 public class RuleTests
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 6: the top screen, the sound switch, play, the manual, the plugin's screens, escape.</summary>
+/// <summary>The top screen, the sound switch, play, the manual, the plugin's screens, escape.</summary>
 public class TopScreenTests
 {
 	[Theory]
